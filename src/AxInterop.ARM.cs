@@ -1262,4 +1262,78 @@ namespace AxARM
 			}
 		}
 	}
+
+	public delegate void IARMClassEvents_OnKeyPressEventHandler(object sender, IARMClassEvents_OnKeyPressEvent e);
+
+	public class IARMClassEvents_OnKeyPressEvent
+	{
+		public short key;
+
+		public IARMClassEvents_OnKeyPressEvent(short key)
+		{
+			this.key = key;
+		}
+	}
+
+	public class AxARMClassEventMulticaster : ARM.IARMClassEvents
+	{
+		private AxARMClass parent;
+
+		public AxARMClassEventMulticaster(AxARMClass parent)
+		{
+			this.parent = parent;
+		}
+
+		public virtual void OnActivate()
+		{
+			parent.RaiseOnOnActivate(parent, new EventArgs());
+		}
+
+		public virtual void OnClick()
+		{
+			parent.RaiseOnOnClick(parent, new EventArgs());
+		}
+
+		public virtual void OnCreate()
+		{
+			parent.RaiseOnOnCreate(parent, new EventArgs());
+		}
+
+		public virtual void OnDblClick()
+		{
+			parent.RaiseOnOnDblClick(parent, new EventArgs());
+		}
+
+		public virtual void OnDestroy()
+		{
+			parent.RaiseOnOnDestroy(parent, new EventArgs());
+		}
+
+		public virtual void OnDeactivate()
+		{
+			parent.RaiseOnOnDeactivate(parent, new EventArgs());
+		}
+
+		public virtual void OnKeyPress(ref short key)
+		{
+			IARMClassEvents_OnKeyPressEvent e = new IARMClassEvents_OnKeyPressEvent(key);
+			parent.RaiseOnOnKeyPress(parent, e);
+			key = e.key;
+		}
+
+		public virtual void OnMouseEnter()
+		{
+			parent.RaiseOnOnMouseEnter(parent, new EventArgs());
+		}
+
+		public virtual void OnMouseLeave()
+		{
+			parent.RaiseOnOnMouseLeave(parent, new EventArgs());
+		}
+
+		public virtual void OnPaint()
+		{
+			parent.RaiseOnOnPaint(parent, new EventArgs());
+		}
+	}
 }
