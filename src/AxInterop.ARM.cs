@@ -157,7 +157,7 @@ namespace AxARM
 				{
 					throw new AxHost.InvalidActiveXStateException("Color", AxHost.ActiveXInvokeKind.PropertyGet);
 				}
-				return GetColorFromOleColor((uint)ocx.Color);
+				return GetColorFromOleColor(ocx.Color);
 			}
 			set
 			{
@@ -165,7 +165,7 @@ namespace AxARM
 				{
 					throw new AxHost.InvalidActiveXStateException("Color", AxHost.ActiveXInvokeKind.PropertySet);
 				}
-				ocx.Color = (uint)GetOleColorFromColor(value);
+				ocx.Color = GetOleColorFromColor(value);
 			}
 		}
 
@@ -499,7 +499,7 @@ namespace AxARM
 				{
 					throw new AxHost.InvalidActiveXStateException("VisibleDockClientCount", AxHost.ActiveXInvokeKind.PropertyGet);
 				}
-				return (int)ocx.VisibleDockClientCount;
+				return ocx.VisibleDockClientCount;
 			}
 		}
 
