@@ -711,8 +711,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onActivate, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onActivate, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -723,8 +722,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onActivate, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onActivate, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -739,8 +737,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onClick, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onClick, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -751,8 +748,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onClick, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onClick, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -767,8 +763,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onCreate, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onCreate, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -779,8 +774,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onCreate, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onCreate, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -795,8 +789,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onDblClick, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onDblClick, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -807,8 +800,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onDblClick, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onDblClick, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -823,8 +815,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onDestroy, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onDestroy, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -835,8 +826,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onDestroy, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onDestroy, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -851,8 +841,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onDeactivate, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onDeactivate, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -863,8 +852,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onDeactivate, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onDeactivate, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -879,8 +867,7 @@ namespace AxARM
 				do
 				{
 					iARMClassEvents_OnKeyPressEventHandler2 = iARMClassEvents_OnKeyPressEventHandler;
-					IARMClassEvents_OnKeyPressEventHandler value2 = (IARMClassEvents_OnKeyPressEventHandler)Delegate.Combine(iARMClassEvents_OnKeyPressEventHandler2, value);
-					iARMClassEvents_OnKeyPressEventHandler = Interlocked.CompareExchange(ref onKeyPress, value2, iARMClassEvents_OnKeyPressEventHandler2);
+					iARMClassEvents_OnKeyPressEventHandler = Interlocked.CompareExchange(ref onKeyPress, (IARMClassEvents_OnKeyPressEventHandler)Delegate.Combine(iARMClassEvents_OnKeyPressEventHandler2, value), iARMClassEvents_OnKeyPressEventHandler2);
 				}
 				while (iARMClassEvents_OnKeyPressEventHandler != iARMClassEvents_OnKeyPressEventHandler2);
 			}
@@ -891,8 +878,7 @@ namespace AxARM
 				do
 				{
 					iARMClassEvents_OnKeyPressEventHandler2 = iARMClassEvents_OnKeyPressEventHandler;
-					IARMClassEvents_OnKeyPressEventHandler value2 = (IARMClassEvents_OnKeyPressEventHandler)Delegate.Remove(iARMClassEvents_OnKeyPressEventHandler2, value);
-					iARMClassEvents_OnKeyPressEventHandler = Interlocked.CompareExchange(ref onKeyPress, value2, iARMClassEvents_OnKeyPressEventHandler2);
+					iARMClassEvents_OnKeyPressEventHandler = Interlocked.CompareExchange(ref onKeyPress, (IARMClassEvents_OnKeyPressEventHandler)Delegate.Remove(iARMClassEvents_OnKeyPressEventHandler2, value), iARMClassEvents_OnKeyPressEventHandler2);
 				}
 				while (iARMClassEvents_OnKeyPressEventHandler != iARMClassEvents_OnKeyPressEventHandler2);
 			}
@@ -907,8 +893,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onMouseEnter, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onMouseEnter, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -919,8 +904,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onMouseEnter, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onMouseEnter, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -935,8 +919,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onMouseLeave, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onMouseLeave, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -947,8 +930,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onMouseLeave, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onMouseLeave, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -963,8 +945,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onPaint, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onPaint, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -975,8 +956,7 @@ namespace AxARM
 				do
 				{
 					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref onPaint, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref onPaint, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
