@@ -707,24 +707,24 @@ namespace AxARM
 			add
 			{
 				EventHandler eventHandler = onActivate;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onActivate, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onActivate, (EventHandler)Delegate.Combine(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 			remove
 			{
 				EventHandler eventHandler = onActivate;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onActivate, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onActivate, (EventHandler)Delegate.Remove(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 		}
 
@@ -733,24 +733,24 @@ namespace AxARM
 			add
 			{
 				EventHandler eventHandler = onClick;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onClick, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onClick, (EventHandler)Delegate.Combine(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 			remove
 			{
 				EventHandler eventHandler = onClick;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onClick, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onClick, (EventHandler)Delegate.Remove(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 		}
 
@@ -759,24 +759,24 @@ namespace AxARM
 			add
 			{
 				EventHandler eventHandler = onCreate;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onCreate, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onCreate, (EventHandler)Delegate.Combine(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 			remove
 			{
 				EventHandler eventHandler = onCreate;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onCreate, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onCreate, (EventHandler)Delegate.Remove(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 		}
 
@@ -785,24 +785,24 @@ namespace AxARM
 			add
 			{
 				EventHandler eventHandler = onDblClick;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onDblClick, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onDblClick, (EventHandler)Delegate.Combine(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 			remove
 			{
 				EventHandler eventHandler = onDblClick;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onDblClick, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onDblClick, (EventHandler)Delegate.Remove(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 		}
 
@@ -811,24 +811,24 @@ namespace AxARM
 			add
 			{
 				EventHandler eventHandler = onDestroy;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onDestroy, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onDestroy, (EventHandler)Delegate.Combine(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 			remove
 			{
 				EventHandler eventHandler = onDestroy;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onDestroy, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onDestroy, (EventHandler)Delegate.Remove(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 		}
 
@@ -837,24 +837,24 @@ namespace AxARM
 			add
 			{
 				EventHandler eventHandler = onDeactivate;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onDeactivate, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onDeactivate, (EventHandler)Delegate.Combine(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 			remove
 			{
 				EventHandler eventHandler = onDeactivate;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onDeactivate, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onDeactivate, (EventHandler)Delegate.Remove(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 		}
 
@@ -862,25 +862,25 @@ namespace AxARM
 		{
 			add
 			{
-				IARMClassEvents_OnKeyPressEventHandler iARMClassEvents_OnKeyPressEventHandler = onKeyPress;
-				IARMClassEvents_OnKeyPressEventHandler iARMClassEvents_OnKeyPressEventHandler2;
+				IARMClassEvents_OnKeyPressEventHandler eventHandler = onKeyPress;
+				IARMClassEvents_OnKeyPressEventHandler expected;
 				do
 				{
-					iARMClassEvents_OnKeyPressEventHandler2 = iARMClassEvents_OnKeyPressEventHandler;
-					iARMClassEvents_OnKeyPressEventHandler = Interlocked.CompareExchange(ref onKeyPress, (IARMClassEvents_OnKeyPressEventHandler)Delegate.Combine(iARMClassEvents_OnKeyPressEventHandler2, value), iARMClassEvents_OnKeyPressEventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onKeyPress, (IARMClassEvents_OnKeyPressEventHandler)Delegate.Combine(expected, value), expected);
 				}
-				while (iARMClassEvents_OnKeyPressEventHandler != iARMClassEvents_OnKeyPressEventHandler2);
+				while (eventHandler != expected);
 			}
 			remove
 			{
-				IARMClassEvents_OnKeyPressEventHandler iARMClassEvents_OnKeyPressEventHandler = onKeyPress;
-				IARMClassEvents_OnKeyPressEventHandler iARMClassEvents_OnKeyPressEventHandler2;
+				IARMClassEvents_OnKeyPressEventHandler eventHandler = onKeyPress;
+				IARMClassEvents_OnKeyPressEventHandler expected;
 				do
 				{
-					iARMClassEvents_OnKeyPressEventHandler2 = iARMClassEvents_OnKeyPressEventHandler;
-					iARMClassEvents_OnKeyPressEventHandler = Interlocked.CompareExchange(ref onKeyPress, (IARMClassEvents_OnKeyPressEventHandler)Delegate.Remove(iARMClassEvents_OnKeyPressEventHandler2, value), iARMClassEvents_OnKeyPressEventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onKeyPress, (IARMClassEvents_OnKeyPressEventHandler)Delegate.Remove(expected, value), expected);
 				}
-				while (iARMClassEvents_OnKeyPressEventHandler != iARMClassEvents_OnKeyPressEventHandler2);
+				while (eventHandler != expected);
 			}
 		}
 
@@ -889,24 +889,24 @@ namespace AxARM
 			add
 			{
 				EventHandler eventHandler = onMouseEnter;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onMouseEnter, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onMouseEnter, (EventHandler)Delegate.Combine(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 			remove
 			{
 				EventHandler eventHandler = onMouseEnter;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onMouseEnter, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onMouseEnter, (EventHandler)Delegate.Remove(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 		}
 
@@ -915,24 +915,24 @@ namespace AxARM
 			add
 			{
 				EventHandler eventHandler = onMouseLeave;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onMouseLeave, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onMouseLeave, (EventHandler)Delegate.Combine(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 			remove
 			{
 				EventHandler eventHandler = onMouseLeave;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onMouseLeave, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onMouseLeave, (EventHandler)Delegate.Remove(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 		}
 
@@ -941,24 +941,24 @@ namespace AxARM
 			add
 			{
 				EventHandler eventHandler = onPaint;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onPaint, (EventHandler)Delegate.Combine(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onPaint, (EventHandler)Delegate.Combine(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 			remove
 			{
 				EventHandler eventHandler = onPaint;
-				EventHandler eventHandler2;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					eventHandler = Interlocked.CompareExchange(ref onPaint, (EventHandler)Delegate.Remove(eventHandler2, value), eventHandler2);
+					expected = eventHandler;
+					eventHandler = Interlocked.CompareExchange(ref onPaint, (EventHandler)Delegate.Remove(expected, value), expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != expected);
 			}
 		}
 
